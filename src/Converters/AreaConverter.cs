@@ -1,0 +1,163 @@
+namespace Rendario.Applications.Perseus.Common.Views.Converters
+{
+    using System;
+    using System.Windows.Data;
+    using Rendario.Types;
+    using System.Globalization;
+
+    /// <summary>
+    /// Formats a SizeLength as "width x height" and parses text in that form back into a
+    /// SizeLength.
+    /// </summary>
+    [ValueConversion(typeof(SizeLength), typeof(string))]
+    public class AreaConverter : IValueConverter
+    {
+        #region IValueConverter Members
+        /// <summary>
+        /// Updated on every Convert call; bare numbers typed later on are read in this unit.
+        /// </summary>
+        private LinearUnit lastUsedUnit = LinearUnit.Micrometers;
+
+        private const string SEPERATOR_STR = " x ";
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            if (value is SizeLength)
+            {
+                var area = (SizeLength)value;
+                string width = area.Width.ToString("0.#");
+                string height = area.Height.ToString("0.#");
+
+                // Each formatted side is parsed back only to learn which unit its ToString chose.
+                LinearUnit widthUnit = Parse(width).Item2;
+                LinearUnit heightUnit = Parse(height).Item2;
+
+                if (widthUnit != heightUnit)
+                {
+                    //We try to find a  common unit by converting the smaler unit to a higher.
+                    //SO if one is in Angstom and the other in Micrometer then we use Micrometer by converting Angstom to Micrometer for both.
+
+                    if (CovertFirstUnitToSecond(widthUnit, heightUnit))
+                    {
+                        width = area.Width.ToString("0.#", heightUnit);
+                        // This unit becomes the default for unit-less input in ConvertBack.
+                        lastUsedUnit = heightUnit;
+                    }
+                    else
+                    {
+                        height = area.Height.ToString("0.#", widthUnit);
+                        lastUsedUnit = widthUnit;
+                    }
+                   
+                }
+                else
+                {
+                    lastUsedUnit = widthUnit;
+                }
+
+                string output = width + SEPERATOR_STR + height;
+
+                return output;
+            }
+            return string.Empty;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            string userInput = (string)value;
+
+            // The input must contain " x " with a space on each side; without it, IndexOf returns
+            // -1 and Substring throws.
+            int indexOfX = userInput.IndexOf(SEPERATOR_STR);
+            string widthInput = userInput.Substring(0, indexOfX);
+            string heightInput = userInput.Substring(indexOfX + SEPERATOR_STR.Length);
+
+            var width = Parse(widthInput).Item1;
+            var height = Parse(heightInput).Item1;
+            return new SizeLength(width, height);
+
+        }
+
+        private Tuple<Length, LinearUnit> Parse(string value)
+        {
+            LinearUnit unit = null;
+
+            Length result = null;
+            try
+            {
+                value = value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                // Check if a valid number is present ...
+                double areaValue;
+                if (UnitBase<LinearUnit, Length>.ParseForValueAndUnit(value, out areaValue, out unit))
+                {
+                    // ... and create a convert to double value.
+                    result = new Length(areaValue, unit);
+                }
+
+                // No custom unit found, use default one if there is one
+                if (unit == null && !areaValue.Equals(double.NaN))
+                {
+                    // A bare number takes the unit last shown, so editing only the digits keeps
+                    // the unit that was displayed.
+                    unit = lastUsedUnit;
+                    result = new Length(areaValue, unit);
+
+                }
+            }
+            catch (FormatException)
+            {
+            }
+
+            return new Tuple<Length, LinearUnit>(result, unit);
+        }
+
+        /// <summary>
+        /// True when unit1 is smaller than unit2 for the pairs listed here; Picometers counts as
+        /// smaller than any other unit. A pair not listed returns false, and the width's unit is
+        /// used.
+        /// </summary>
+        private bool CovertFirstUnitToSecond(LinearUnit unit1, LinearUnit unit2)
+        {
+            var result = false;
+
+            if (unit1 != unit2)
+            {
+                if (unit1 == LinearUnit.Picometers)
+                {
+                    result = true;
+                }
+                else if (unit1 == LinearUnit.Angstroms && (unit2 == LinearUnit.Nanometers || unit2 == LinearUnit.Micrometers))
+                {
+                    result = true;
+                }
+                else if (unit1 == LinearUnit.Nanometers && (unit2 == LinearUnit.Micrometers || unit2 == LinearUnit.Millimeters))
+                {
+                    result = true;
+                }
+                else if (unit1 == LinearUnit.Micrometers && (unit2 == LinearUnit.Millimeters || unit2 == LinearUnit.Meters))
+                {
+                    result = true;
+
+                }
+                else if (unit1 == LinearUnit.Millimeters && unit2 == LinearUnit.Meters)
+                {
+                    result = true;
+                }
+            }
+
+            return result;
+        }
+
+        #endregion
+    }
+}
