@@ -51,6 +51,15 @@ namespace Rendario.Applications.Perseus.Common.Views
 		#region Private Events
 
 		/// <summary>
+		/// Takes WindowBase's own default style, whose template (Themes/Generic.xaml) holds the
+		/// parts looked up in the Loaded handler.
+		/// </summary>
+		static WindowBase()
+		{
+			DefaultStyleKeyProperty.OverrideMetadata(typeof(WindowBase), new FrameworkPropertyMetadata(typeof(WindowBase)));
+		}
+
+		/// <summary>
 		/// Constructor
 		/// </summary>
 		public WindowBase()
