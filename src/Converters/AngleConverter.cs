@@ -1,6 +1,7 @@
 namespace  Rendario.Applications.Perseus.Common.Views.Converters
 {
     using System;
+    using System.Windows;
     using System.Windows.Data;
     using Rendario.Types;
     using System.Globalization;
@@ -98,7 +99,8 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
             }
 
 
-            return null;
+            // Text that is no angle is rejected; the bound angle keeps its value.
+            return DependencyProperty.UnsetValue;
         }
 
         #endregion

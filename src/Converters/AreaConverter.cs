@@ -1,6 +1,7 @@
 namespace Rendario.Applications.Perseus.Common.Views.Converters
 {
     using System;
+    using System.Windows;
     using System.Windows.Data;
     using Rendario.Types;
     using System.Globalization;
@@ -76,14 +77,22 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
 
             string userInput = (string)value;
 
-            // The input must contain " x " with a space on each side; without it, IndexOf returns
-            // -1 and Substring throws.
-            int indexOfX = userInput.IndexOf(SEPERATOR_STR);
+            // The sides are split at the "x", with or without spaces around it (Parse trims them);
+            // text without an "x", or with a side that is no length, is rejected.
+            int indexOfX = userInput.IndexOf('x');
+            if (indexOfX < 0)
+            {
+                return DependencyProperty.UnsetValue;
+            }
             string widthInput = userInput.Substring(0, indexOfX);
-            string heightInput = userInput.Substring(indexOfX + SEPERATOR_STR.Length);
+            string heightInput = userInput.Substring(indexOfX + 1);
 
             var width = Parse(widthInput).Item1;
             var height = Parse(heightInput).Item1;
+            if (width == null || height == null)
+            {
+                return DependencyProperty.UnsetValue;
+            }
             return new SizeLength(width, height);
 
         }

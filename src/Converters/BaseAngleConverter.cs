@@ -1,6 +1,7 @@
 namespace  Rendario.Applications.Perseus.Common.Views.Converters
 {
     using System;
+    using System.Windows;
     using System.Windows.Data;
     using Rendario.Applications.Perseus.Base.Types;
     using System.Globalization;
@@ -46,7 +47,7 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
             {
                 numberString = (string)value;
                 // Only digits and a decimal point are accepted, so a minus sign, a group separator
-                // or a unit makes the parse fail and returns null.
+                // or a unit makes the parse fail and the edit is rejected.
                 degrees = Double.Parse(numberString, NumberStyles.AllowDecimalPoint);
                 angle = Angle.FromDegrees(degrees);
 
@@ -56,7 +57,8 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
             {
                 angle = null;
             }
-            return angle;
+            // The bound angle keeps its value rather than being set to null.
+            return DependencyProperty.UnsetValue;
         }
         #endregion
     }

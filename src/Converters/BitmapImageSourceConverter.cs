@@ -44,8 +44,8 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                 // No source object is provided ...
                 if (value == null)
                 {
-                    // ... and we throw an exception.
-                    throw this.GetConvertFromException(value);
+                    // ... and so there is no image.
+                    return null;
                 }
 
                 // Check if the provided image is a drawing bitmap ...

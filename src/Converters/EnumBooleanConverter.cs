@@ -57,9 +57,8 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                 return Binding.DoNothing;
             }
 
-            // The whole parameter is parsed here, so a "|" list is not split the way Convert
-            // splits it.
-            return Enum.Parse(targetType, parameterString);
+            // A "|" list, as Convert accepts it, writes back its first name.
+            return Enum.Parse(targetType, parameterString.Split('|')[0]);
         }
 
         #endregion

@@ -79,11 +79,11 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
             var lastIndex = stringValue.Substring(0, index < 0 ? stringValue.Length : index).Trim();
 
             UInt32 pixels;
-            if (UInt32.TryParse(lastIndex, out pixels))
+            // A product past UInt32.MaxValue is not a pixel count and gives null, as unreadable
+            // text does.
+            if (UInt32.TryParse(lastIndex, out pixels) && pixels <= UInt32.MaxValue / order)
             {
-                // The product is computed as unsigned 32-bit arithmetic and returned as UInt32, or
-                // as a wider type if order is wider.
-                return pixels * order;
+                return (UInt32)(pixels * order);
             }
 
             return null;
