@@ -49,8 +49,7 @@ namespace Rendario.Applications.Perseus.Common.Views
         public static readonly DependencyProperty SegmentGradientMaxProperty = DependencyProperty.Register("SegmentGradientMax", typeof(double), typeof(DualSlider), new UIPropertyMetadata(1.0));
         /// <summary>
         /// Star weights for the three columns around the highlighted segment;
-        /// UpdateSegmentGridLengths rewrites all three so they sum to 10 while the segment lies
-        /// within the range.
+        /// UpdateSegmentGridLengths rewrites all three so they sum to 10.
         /// </summary>
         public static readonly DependencyProperty SegmentMinGridLengthProperty = DependencyProperty.Register("SegmentMinGridLength", typeof(GridLength), typeof(DualSlider), new UIPropertyMetadata(new GridLength(4.0, GridUnitType.Star)));
         public static readonly DependencyProperty SegmentMaxGridLengthProperty = DependencyProperty.Register("SegmentMaxGridLength", typeof(GridLength), typeof(DualSlider), new UIPropertyMetadata(new GridLength(4.0, GridUnitType.Star)));
@@ -268,9 +267,9 @@ namespace Rendario.Applications.Perseus.Common.Views
                 // The inner border is a square-cornered rectangle one unit inside the outer
                 // outline on every side.
                 figure.StartPoint = new Point(-4, -(thumbLongSide / 2 - 1));
-                figure.Segments.Add(new LineSegment(new Point(4, -(thumbLongSide / 2 - 1)), false));
-                figure.Segments.Add(new LineSegment(new Point(4, thumbLongSide / 2 - 1), false));
-                figure.Segments.Add(new LineSegment(new Point(-4, thumbLongSide / 2 - 1), false));
+                figure.Segments.Add(new LineSegment(new Point(4, -(thumbLongSide / 2 - 1)), true));
+                figure.Segments.Add(new LineSegment(new Point(4, thumbLongSide / 2 - 1), true));
+                figure.Segments.Add(new LineSegment(new Point(-4, thumbLongSide / 2 - 1), true));
                 figure.IsClosed = true;
                 figures.Add(figure);
                 innerBorderGeometry.Figures = figures;
@@ -458,8 +457,8 @@ namespace Rendario.Applications.Perseus.Common.Views
             double segmentMinOffset, segmentMaxOffset;
             if (Maximum != Minimum)
             {
-                segmentMinOffset = (double)(SegmentMin - Minimum) / (Maximum - Minimum);
-                segmentMaxOffset = (double)(SegmentMax - Minimum) / (Maximum - Minimum);
+                segmentMinOffset = Math.Clamp((double)(SegmentMin - Minimum) / (Maximum - Minimum), 0, 1);
+                segmentMaxOffset = Math.Clamp((double)(SegmentMax - Minimum) / (Maximum - Minimum), segmentMinOffset, 1);
             }
             else
             {
@@ -468,8 +467,9 @@ namespace Rendario.Applications.Perseus.Common.Views
             }
 
             // With range 0..100 and segment 20..70, the fractions are 0.2 and 0.7, giving weights
-            // 2, 3 and 5. A segment outside the range gives a negative weight, which GridLength
-            // rejects with an exception.
+            // 2, 3 and 5. The fractions are kept within 0..1 and in order, so a segment reaching
+            // outside the range, or a SegmentMin above SegmentMax, gives no negative weight, which
+            // GridLength would reject with an exception.
             SegmentMinGridLength = new GridLength(10 * segmentMinOffset, GridUnitType.Star);
             SegmentMaxGridLength = new GridLength(10 * (1 - segmentMaxOffset),GridUnitType.Star);
             SegmentCentralGridLength = new GridLength(10 * (segmentMaxOffset - segmentMinOffset), GridUnitType.Star);
