@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -42,7 +43,8 @@ namespace Rendario.Applications.Perseus.Common.Views
 
 		/// <summary>
 		/// Set once closing starts so that a second click on the close button does not call Close
-		/// again.
+		/// again; cleared once the closing has run, so a window whose closing was cancelled closes
+		/// on the next click.
 		/// </summary>
 		private bool closing;
 
@@ -75,6 +77,9 @@ namespace Rendario.Applications.Perseus.Common.Views
 		private void WindowBase_Closing(object sender, CancelEventArgs e)
 		{
 			this.closing = true;
+			// Later Closing handlers may still cancel, so the flag is cleared on the dispatcher's
+			// next turn; a window that stays open then closes on the next click.
+			this.Dispatcher.BeginInvoke(new Action(() => this.closing = false));
 		}
 
 		/// <summary>
@@ -152,6 +157,15 @@ namespace Rendario.Applications.Perseus.Common.Views
 				if (this.minimizeButton != null)
 				{
 					this.minimizeButton.Visibility = this.MinimizeButtonVisibility;
+				}
+			}
+
+			// The state also changes by snapping or by keyboard, not only by the restore button.
+			if (e.Property.Equals(WindowStateProperty))
+			{
+				if (this.restoreButton_Restore != null)
+				{
+					this.UpdateRestoreButtonState();
 				}
 			}
 		}
