@@ -31,9 +31,20 @@ namespace Rendario.Applications.Perseus.Common.Views
 			new UIPropertyMetadata(false, OnIsSelectAllEnabled));
 		private static void OnIsSelectAllEnabled(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			// An editable ComboBox whose template is not yet applied yields null here, so nothing
-			// is hooked for it.
+			// An editable ComboBox whose template is not yet applied yields null here, so it is
+			// looked up again once the ComboBox is loaded.
 			TextBox textBox = GetTextbox(sender);
+			ComboBox comboBox = sender as ComboBox;
+			if (textBox == null && comboBox != null && !comboBox.IsLoaded)
+			{
+				RoutedEventHandler loaded = null;
+				loaded = (s, args) =>
+				{
+					comboBox.Loaded -= loaded;
+					OnIsSelectAllEnabled(sender, e);
+				};
+				comboBox.Loaded += loaded;
+			}
 			if (textBox != null)
 			{
 				bool isEnabled = (bool)e.NewValue;
