@@ -160,7 +160,7 @@ namespace Rendario.Applications.Perseus.Common.Views
 				}
 			}
 
-			// The state also changes by snapping or by keyboard, not only by the restore button.
+			// Every change of state, by the restore button, snapping or keyboard, updates the icons.
 			if (e.Property.Equals(WindowStateProperty))
 			{
 				if (this.restoreButton_Restore != null)
@@ -218,8 +218,6 @@ namespace Rendario.Applications.Perseus.Common.Views
 			{
 				this.WindowState = WindowState.Normal;
 			}
-
-			this.UpdateRestoreButtonState();
 		}
 
 		/// <summary>

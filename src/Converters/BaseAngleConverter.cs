@@ -55,7 +55,6 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
             }
             catch (Exception)
             {
-                angle = null;
             }
             // The bound angle keeps its value rather than being set to null.
             return DependencyProperty.UnsetValue;
