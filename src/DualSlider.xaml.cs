@@ -17,16 +17,16 @@ namespace Rendario.Applications.Perseus.Common.Views
         /// Default range is 0 to 1, so ValueMin and ValueMax defaults of 0 and 1 start the thumbs
         /// at both ends; SmallChange 1 and LargeChange 10 exceed this default range.
         /// </summary>
-        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)0.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)1.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register("Minimum", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 0.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register("Maximum", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 1.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
         /// <summary>
         /// ValueMin and ValueMax bind two-way by default and push on every change, so a bound
         /// source sees each thumb movement, not just the final value.
         /// </summary>
-        public static readonly DependencyProperty ValueMinProperty = DependencyProperty.Register("ValueMin", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)0.0, BindsTwoWayByDefault = true, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-        public static readonly DependencyProperty ValueMaxProperty = DependencyProperty.Register("ValueMax", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)1.0, BindsTwoWayByDefault = true, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-        public static readonly DependencyProperty GradientMinProperty = DependencyProperty.Register("GradientMin", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)0.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-        public static readonly DependencyProperty GradientMaxProperty = DependencyProperty.Register("GradientMax", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = (double)1.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty ValueMinProperty = DependencyProperty.Register("ValueMin", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 0.0, BindsTwoWayByDefault = true, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty ValueMaxProperty = DependencyProperty.Register("ValueMax", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 1.0, BindsTwoWayByDefault = true, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty GradientMinProperty = DependencyProperty.Register("GradientMin", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 0.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+        public static readonly DependencyProperty GradientMaxProperty = DependencyProperty.Register("GradientMax", typeof(double), typeof(DualSlider), new FrameworkPropertyMetadata { DefaultValue = 1.0, DefaultUpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
         public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register("Orientation", typeof(Orientation), typeof(DualSlider), new UIPropertyMetadata(Orientation.Horizontal));
         public static readonly DependencyProperty SmallChangeProperty = DependencyProperty.Register("SmallChange", typeof(double), typeof(DualSlider), new UIPropertyMetadata(1.0));
         public static readonly DependencyProperty LargeChangeProperty = DependencyProperty.Register("LargeChange", typeof(double), typeof(DualSlider), new UIPropertyMetadata(10.0));
@@ -353,7 +353,7 @@ namespace Rendario.Applications.Perseus.Common.Views
         {
             if (Minimum != Maximum)
             {
-                MinOffset = (double)(GradientMin - Minimum) / (Maximum - Minimum);
+                MinOffset = (GradientMin - Minimum) / (Maximum - Minimum);
             }
             else
             {
@@ -374,7 +374,7 @@ namespace Rendario.Applications.Perseus.Common.Views
         {
             if (Minimum != Maximum)
             {
-                MaxOffset = (double)(GradientMax - Minimum) / (Maximum - Minimum);
+                MaxOffset = (GradientMax - Minimum) / (Maximum - Minimum);
             }
             else
             {
@@ -457,8 +457,8 @@ namespace Rendario.Applications.Perseus.Common.Views
             double segmentMinOffset, segmentMaxOffset;
             if (Maximum != Minimum)
             {
-                segmentMinOffset = Math.Clamp((double)(SegmentMin - Minimum) / (Maximum - Minimum), 0, 1);
-                segmentMaxOffset = Math.Clamp((double)(SegmentMax - Minimum) / (Maximum - Minimum), segmentMinOffset, 1);
+                segmentMinOffset = Math.Clamp((SegmentMin - Minimum) / (Maximum - Minimum), 0, 1);
+                segmentMaxOffset = Math.Clamp((SegmentMax - Minimum) / (Maximum - Minimum), segmentMinOffset, 1);
             }
             else
             {
@@ -476,8 +476,8 @@ namespace Rendario.Applications.Perseus.Common.Views
             // A zero-width segment sets both gradient offsets to 0 rather than dividing by zero.
             if (SegmentMax != SegmentMin)
             {
-                SegmentMinOffset = (double)(SegmentGradientMin - SegmentMin) / (SegmentMax - SegmentMin);
-                SegmentMaxOffset = (double)(SegmentGradientMax - SegmentMin) / (SegmentMax - SegmentMin);
+                SegmentMinOffset = (SegmentGradientMin - SegmentMin) / (SegmentMax - SegmentMin);
+                SegmentMaxOffset = (SegmentGradientMax - SegmentMin) / (SegmentMax - SegmentMin);
             }
             else
             {
