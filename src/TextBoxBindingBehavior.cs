@@ -34,8 +34,8 @@ namespace Rendario.Applications.Perseus.Common.Views
             FrameworkElement target = (FrameworkElement)sender;
             if (target != null)
             {
-                bool IsEnabled = (bool)e.NewValue;
-                if (IsEnabled)
+                bool isEnabled = (bool)e.NewValue;
+                if (isEnabled)
                 {
                     // Setting true twice adds the handler twice, so Enter would update the source
                     // twice; unsubscribing works because delegates to the same static method

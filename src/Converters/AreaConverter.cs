@@ -19,7 +19,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
         /// </summary>
         private LinearUnit lastUsedUnit = LinearUnit.Micrometers;
 
-        private const string SEPERATOR_STR = " x ";
+        private const string SEPARATOR_STR = " x ";
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -43,7 +43,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                     //We try to find a  common unit by converting the smaler unit to a higher.
                     //SO if one is in Angstom and the other in Micrometer then we use Micrometer by converting Angstom to Micrometer for both.
 
-                    if (CovertFirstUnitToSecond(widthUnit, heightUnit))
+                    if (ConvertFirstUnitToSecond(widthUnit, heightUnit))
                     {
                         width = area.Width.ToString("0.#", heightUnit);
                         // This unit becomes the default for unit-less input in ConvertBack.
@@ -61,7 +61,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                     lastUsedUnit = widthUnit;
                 }
 
-                string output = width + SEPERATOR_STR + height;
+                string output = width + SEPARATOR_STR + height;
 
                 return output;
             }
@@ -106,20 +106,20 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
             {
                 value = value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                 // Check if a valid number is present ...
-                double areaValue;
-                if (UnitBase<LinearUnit, Length>.ParseForValueAndUnit(value, out areaValue, out unit))
+                double sideLength;
+                if (UnitBase<LinearUnit, Length>.ParseForValueAndUnit(value, out sideLength, out unit))
                 {
                     // ... and create a convert to double value.
-                    result = new Length(areaValue, unit);
+                    result = new Length(sideLength, unit);
                 }
 
                 // No custom unit found, use default one if there is one
-                if (unit == null && !areaValue.Equals(double.NaN))
+                if (unit == null && !sideLength.Equals(double.NaN))
                 {
                     // A bare number takes the unit last shown, so editing only the digits keeps
                     // the unit that was displayed.
                     unit = lastUsedUnit;
-                    result = new Length(areaValue, unit);
+                    result = new Length(sideLength, unit);
 
                 }
             }
@@ -135,7 +135,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
         /// smaller than any other unit. A pair not listed returns false, and the width's unit is
         /// used.
         /// </summary>
-        private bool CovertFirstUnitToSecond(LinearUnit unit1, LinearUnit unit2)
+        private bool ConvertFirstUnitToSecond(LinearUnit unit1, LinearUnit unit2)
         {
             var result = false;
 

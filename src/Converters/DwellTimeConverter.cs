@@ -21,11 +21,11 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
             if (value is Dwell)
             {
                 // The parameter, when it is a string, overrides the default format "0.####".
-                string value2 =  FormatDwell((Dwell)value , parameter);
+                string formattedDwell =  FormatDwell((Dwell)value , parameter);
                 // Only a single Dwell updates the remembered unit; formatting a sequence leaves it
                 // unchanged.
-                lastUsedUnit = Parse(value2).Item2;
-                return value2;
+                lastUsedUnit = Parse(formattedDwell).Item2;
+                return formattedDwell;
             }
             else if (value is IEnumerable<Dwell>)
             {

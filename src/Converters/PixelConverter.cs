@@ -76,12 +76,12 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
         /// </summary>
         public object ConvertValue(string stringValue, int index, int order)
         {
-            var lastIndex = stringValue.Substring(0, index < 0 ? stringValue.Length : index).Trim();
+            var numberText = stringValue.Substring(0, index < 0 ? stringValue.Length : index).Trim();
 
             UInt32 pixels;
             // A product past UInt32.MaxValue is not a pixel count and gives null, as unreadable
             // text does.
-            if (UInt32.TryParse(lastIndex, out pixels) && pixels <= UInt32.MaxValue / order)
+            if (UInt32.TryParse(numberText, out pixels) && pixels <= UInt32.MaxValue / order)
             {
                 return (UInt32)(pixels * order);
             }
