@@ -53,9 +53,7 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
                 degrees += 360;
             }
 
-            var output = degrees.ToString(format);
-
-            return output;
+            return degrees.ToString(format);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -81,8 +79,7 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
                 if (UnitBase<AngleUnit, Angle>.ParseForValueAndUnit(userInput, out degrees, out unit))
                 {
                     // ... and create a convert to double value.
-                    var angle = new Angle(degrees, unit);
-                    return angle;
+                    return new Angle(degrees, unit);
                 }
 
                 // No custom unit found, use default one if there is one
@@ -90,8 +87,7 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
                 {
 
                     // A bare number with no unit is taken as degrees.
-                    var angle = new Angle(degrees, AngleUnit.Degrees);
-                    return angle;
+                    return new Angle(degrees, AngleUnit.Degrees);
                 }
             }
             catch (FormatException)

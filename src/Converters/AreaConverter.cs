@@ -61,9 +61,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                     lastUsedUnit = widthUnit;
                 }
 
-                string output = width + SEPARATOR_STR + height;
-
-                return output;
+                return width + SEPARATOR_STR + height;
             }
             return string.Empty;
         }

@@ -42,16 +42,13 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
 
             string numberString;
             double degrees;
-            Angle angle;
             try
             {
                 numberString = (string)value;
                 // Only digits and a decimal point are accepted, so a minus sign, a group separator
                 // or a unit makes the parse fail and the edit is rejected.
                 degrees = Double.Parse(numberString, NumberStyles.AllowDecimalPoint);
-                angle = Angle.FromDegrees(degrees);
-
-                return angle;
+                return Angle.FromDegrees(degrees);
             }
             catch (Exception)
             {

@@ -28,9 +28,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                 var list = (value as IEnumerable<Ampere>);
                 foreach (var current in list)
                 {
-                    {
-                        result.Add(current.ToString("0.##"));
-                    }
+                    result.Add(current.ToString("0.##"));
                 }
 
                 return result;
@@ -61,8 +59,7 @@ namespace Rendario.Applications.Perseus.Common.Views.Converters
                 if (UnitBase<AmpereUnit, Ampere>.ParseForValueAndUnit(userInput, out current, out unit))
                 {
                     // ... and create a convert to double value.
-                    var currentToReturn = new Ampere(current, unit);
-                    return currentToReturn;
+                    return new Ampere(current, unit);
                 }
 
                 // No custom unit found, use default one if there is one
