@@ -10,7 +10,7 @@ namespace  Rendario.Applications.Perseus.Common.Views.Converters
     /// Formats an Angle as degrees text and parses typed text, with or without a unit, back into an
     /// Angle.
     /// </summary>
-    [ValueConversion(typeof(Length), typeof(String))]
+    [ValueConversion(typeof(Angle), typeof(String))]
     public class AngleConverter : IValueConverter
     {
         #region IValueConverter Members
